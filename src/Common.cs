@@ -48,9 +48,9 @@ public class Common : MonoBehaviour {
 			
 				CmBillingAndroid.Instance.InitializeApp ();
 				if (CmBillingAndroid.Instance.IsMusicEnabled ()) {
-					Common.instance.SetMusicOn (1);
+					SetMusicOn (1);
 				} else {
-					Common.instance.SetMusicOn (0);
+					SetMusicOn (0);
 				}
 				
 			}
@@ -256,6 +256,8 @@ public class Common : MonoBehaviour {
 			Debug.Log("分享else");
 		}
 
+		//获取促销信息
+		GetAnnouncementData();
 	}
 	
 	
@@ -693,7 +695,7 @@ public class Common : MonoBehaviour {
 	//获取 促销信息
 	public void GetAnnouncementData(){
 		
-		StartCoroutine(SetAnnouncementData("http://203.0.113.10/discount.json"));
+		StartCoroutine(SetAnnouncementData(defines.DISCOUNT_URL));
 	}
 	
 	

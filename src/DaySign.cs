@@ -235,10 +235,9 @@ public class DaySign : MonoBehaviour
                     Common.instance.setIsSignByDay(getFirstUnSignDay(), 1);
                 }
                 Umeng.Analytics.Event("DaySign", "补签");
-                // After marking, the first gap is rechecked; once it reaches today (or is 0,
-                // meaning all claimed) nothing earlier is left to repair. With 0 and day 1 or
-                // more, the button stays visible.
-                if (getFirstUnSignDay() >= day)
+                // After marking, the first gap is rechecked; once it reaches today, or is 0
+                // (all claimed), nothing earlier is left to repair and the button hides.
+                if (getFirstUnSignDay() >= day || getFirstUnSignDay() == 0)
                 {
                     repairBtn.SetActive(false);
                 }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using defines;
+using static defines;
 
 public class GunControl : MonoBehaviour
 {

@@ -35,7 +35,10 @@ public class LevelSelectBtnControl : MonoBehaviour
                 star2.SetActive(true);
                 star3.SetActive(true);
                 break;
-            // Any state above 3, and any negative one, shows all three stars.
+            // A negative state (unlocked, not yet played) shows no stars, as in
+            // SelectLevelBtnControl; any state above 3 shows all three.
+            case < 0:
+                break;
             default:
                 star1.SetActive(true);
                 star2.SetActive(true);

@@ -15,15 +15,15 @@ public class OtherWindow : MonoBehaviour {
             Destroy(obj);
         }
 
-        // GameObject.Find returns null when the button is missing, and calling GetComponent on it
-        // would then throw before the null check.
-        UIButtonScale button1 = GameObject.Find("BtnReplay").GetComponent<UIButtonScale>();
+        // GameObject.Find returns null when the button is missing (a diamond level hides
+        // BtnReplay), so GetComponent is only called on a button that was found.
+        UIButtonScale button1 = GameObject.Find("BtnReplay")?.GetComponent<UIButtonScale>();
         if (button1 != null)
         {
             button1.enabled = false;
         }
 
-        UIButtonScale button2 = GameObject.Find("BtnBack").GetComponent<UIButtonScale>();
+        UIButtonScale button2 = GameObject.Find("BtnBack")?.GetComponent<UIButtonScale>();
         if (button2 != null)
         {
             button2.enabled = false;

@@ -17,6 +17,8 @@ public class defines : MonoBehaviour {
 	public const int PER_LEVEL_COST_LIFE = 1;	//每关消耗生命
 
 	public static int CARRY_ID = 4;	//运营商
+
+	public static string DISCOUNT_URL = "http://203.0.113.10/discount.json";	//促销信息地址
 	
 	public enum MainGameStatus{		//游戏状态
 		GameStart = 0,		//游戏开始
