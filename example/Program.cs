@@ -28,8 +28,8 @@ Frames(4.1f);
 GameObject.Find("StartGameBtn").SendMessage("OnClick");
 Frames(0.7f);
 GameObject.Find("slBtn1_1").SendMessage("OnClick");
-Frames(0.7f);
-Frames(1.6f);
+// level_1 loads 0.6 s later; its first bullet is in play 1.5 s after that.
+Frames(2.3f);
 
 GameObject monster = GameObject.FindWithTag("Monster");
 Console.WriteLine("aim at the monster at " + (Vector2)monster.transform.position);

@@ -126,7 +126,7 @@ public static class Scenes
 	}
 
 	/// <summary>A monster worth 1000 points, or a diamond.</summary>
-	public static ScoreControl Target(Vector2 position, bool diamond = false)
+	static ScoreControl Target(Vector2 position, bool diamond)
 	{
 		GameObject target = Obj(diamond ? "diamond" : "monster", null, diamond ? "Diamond" : "Monster");
 		target.transform.position = position;

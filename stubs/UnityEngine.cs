@@ -180,11 +180,10 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Timer(this, methodName, time, repeatRate));
         }
-        // Runs to the first yield at once; then a yielded WWW waits until it is done, anything else a frame.
+        // Runs to the first yield at once, then one step a frame (a WWW is done when it is made).
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.Routine r = new Engine.Routine { owner = this, body = routine };
-            if (r.Advance()) Engine.routines.Add(r);
+            if (routine.MoveNext()) Engine.routines.Add(new Engine.Routine { owner = this, body = routine });
         }
         public static void print(object message) { Debug.Log(message); }
     }
@@ -326,7 +325,7 @@ namespace UnityEngine
             }
             invokes.RemoveAll(t => !t.owner);
             foreach (Routine r in routines.ToList())
-                if (!r.owner || !r.Advance()) routines.Remove(r);
+                if (!r.owner || !r.body.MoveNext()) routines.Remove(r);
             foreach (Rigidbody2D body in Live().Select(go => go.GetComponent<Rigidbody2D>()).Where(body => body != null).ToList())
                 body.transform.position += (Vector3)(body.velocity * frameTime);
             while (destroyQueue.Count > 0)
@@ -510,7 +509,7 @@ namespace UnityEngine
                 for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                     list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(m => m.Name == method && m.GetParameters().Length <= 1));
-                methods[(type, method)] = found = list.OrderBy(m => m.GetParameters().Length == (hasValue ? 1 : 0) ? 0 : 1).ToArray();
+                methods[(type, method)] = found = list.ToArray();
             }
             if (found.Length == 0) return false;
             MethodInfo chosen = found.FirstOrDefault(m => m.GetParameters().Length == (hasValue ? 1 : 0)) ?? found[0];
@@ -544,12 +543,6 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
-            public bool Advance()
-            {
-                WWW waiting = body.Current as WWW;
-                if (waiting != null && !waiting.isDone) return true;
-                return body.MoveNext();
-            }
         }
     }
 }

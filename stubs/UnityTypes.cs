@@ -198,7 +198,6 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         byte[] bytes;
         public string error { get; }
-        public bool isDone { get { return true; } }
 
         public WWW(string url)
         {

@@ -31,7 +31,8 @@ static class Host
 		Offer(true);
 		defines.DISCOUNT_URL = Server.Url + "discount.json";
 		Engine.Platform = RuntimePlatform.Android;
-		Common.instance.setIsSign(true);
+		// The first script to use Common runs its static constructor: Common wakes, then starts.
+		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Common).TypeHandle);
 		Engine.Run(0.1f);
 	}
 
