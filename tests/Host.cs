@@ -46,6 +46,8 @@ static class Host
 		Server.Files["/discount.json"] = Encoding.UTF8.GetBytes(json);
 	}
 
+	/// <summary>An empty world without stored values; the settings and the flags of Common that
+	/// outlive a scene are as at the start.</summary>
 	public static void Begin()
 	{
 		Engine.Load("");
@@ -56,12 +58,9 @@ static class Host
 		CmBillingAndroid.Instance.AnswerPaid(false);
 		Common common = Common.instance;
 		common.setShopOpen(false);
-		common.setInUIPress(false);
-		common.setBulletFly(false);
 		common.setIsTrack(false);
 		common.setIsSplit(false);
 		common.setIsSign(true);
-		common.SetBuyWorldId(0);
 		common.RequestVideoAdBack("");
 		GameControl.isMusicOn = true;
 		Umeng.Analytics.Recorded.Clear();

@@ -166,8 +166,9 @@ public class ShopTests : GameTest
 			Scenes.Obj("lives").AddComponent<UILabel>().gameObject.AddComponent<CurrenyLabelControl>().type = 0;
 			Scenes.Obj("diamonds").AddComponent<UILabel>().gameObject.AddComponent<CurrenyLabelControl>().type = 1;
 		});
+		Engine.Step();
 		Common.instance.setDiamond(7);
-		// Closed for 1000 s with 100 s left on the clock: a life at 100 s, another at 700 s.
+		// The timer the label made has started. Closed for 1000 s with 100 s left on the clock: a life at 100 s, another at 700 s.
 		StoreLifeClock(1, 1000, 100);
 		Engine.Step();
 		Assert.Equal(3, Common.instance.getLife());
