@@ -211,6 +211,13 @@ public static class Scenes
 			Button("close", 17, window, window);
 			return window;
 		});
+		// The buy-life window: its button goes to the shop.
+		Engine.RegisterPrefab("Prefab/UI/EnsureKeyWindow", () =>
+		{
+			GameObject window = Obj("EnsureKeyWindow");
+			Button("goShop", 23, window, window);
+			return window;
+		});
 		Engine.RegisterPrefab("Prefab/UI/pub_EnsureWindow", () =>
 		{
 			GameObject window = Obj("pub_EnsureWindow");

@@ -265,6 +265,7 @@ public class ButtonControl : MonoBehaviour {
                 break;
             case ButtonType.AnnouncementBuy:
                 GameObject announceShopWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/ShopWindow"));
+                Common.instance.setShopOpen(true);
                 Destroy(closeObj);
                 break;
             case ButtonType.EndReplayBtn:

@@ -13,7 +13,7 @@ public class ShopTests : GameTest
 			GameObject panel = Scenes.Obj("Panel", Scenes.Obj("UI Root"));
 			Scenes.Button("shopLife", 7, panel);
 			Scenes.Button("shopDiamond", 8, panel);
-			Scenes.Button("goShop", 23, panel);
+			Scenes.LevelButton(1, 1, panel);
 		});
 		Host.Click("shopLife");
 		Engine.Step();
@@ -45,7 +45,13 @@ public class ShopTests : GameTest
 		Engine.Step();
 		Assert.False(Host.Exists("ShopWindow(Clone)"));
 
-		Host.Click("goShop");
+		Common.instance.setLife(0);
+		Host.Click("slBtn1_1");
+		Engine.Step();
+		Host.Click("EnsureKeyWindow(Clone)/goShop");
+		Engine.Step();
+		Assert.False(Host.Exists("EnsureKeyWindow(Clone)"));
+		Assert.True(GameObject.Find("ShopWindow(Clone)/tab3").GetComponent<UIToggle>().value);
 		GameObject.Find("ShopWindow(Clone)").GetComponent<ShopUIControl>().ChangePage(0);
 		Assert.True(GameObject.Find("ShopWindow(Clone)/tab1").GetComponent<UIToggle>().value);
 		Assert.False(GameObject.Find("ShopWindow(Clone)/tab3").GetComponent<UIToggle>().value);
@@ -128,6 +134,10 @@ public class ShopTests : GameTest
 		Assert.False(Host.Exists("Announcement(Clone)"));
 		Assert.Equal("4", GameObject.Find("ShopWindow(Clone)/item1/price").GetComponent<UILabel>().text);
 		Assert.Equal("2", GameObject.Find("ShopWindow(Clone)/item2/price").GetComponent<UILabel>().text);
+		Engine.KeyDown(KeyCode.Escape);
+		Engine.Step();
+		Assert.False(Host.Exists("ShopWindow(Clone)"));
+		Assert.Equal("LevelSelectScene", Application.loadedLevelName);
 	}
 
 	[Fact]
