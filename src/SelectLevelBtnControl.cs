@@ -91,6 +91,7 @@ public class SelectLevelBtnControl :MonoBehaviour {
 			
 			Debug.Log("NGUI button name :" + levelName);
 			Common.instance.SetLevelLock(levelName,1);
+			Common.instance.SetCurWorld(world);
 			InvokeRepeating("StartLevel",0.6f,1);
 		}
 			

@@ -59,12 +59,14 @@ public class MapTests : GameTest
 		common.SetlevelState("level_1", 3);
 		common.SetlevelState("level_2", -1);
 		common.SetLevelUnlockEffect("level_2", 1);
-		common.SetCurWorld(2);
+		common.SetlevelState("level_16", 1);
+		common.SetWorldUnlock(2);
 		common.SetCurLevel(20);
 		Action map = () =>
 		{
 			GameObject panel = Scenes.Obj("Panel");
 			for (int level = 1; level <= 2; level++) Scenes.LevelButton(1, level, panel).transform.position = new Vector2(level * 2, 1);
+			Scenes.LevelButton(2, 16, panel);
 			GameObject scroll = Scenes.Obj("map", panel);
 			scroll.AddComponent<UIPanel>();
 			scroll.AddComponent<UIScrollView>();
@@ -75,7 +77,7 @@ public class MapTests : GameTest
 		};
 		Host.Load("LevelSelectScene", map);
 		Vector3 marked = new Vector3(4.012f, 1.06f, 0);
-		Assert.Equal(22.5f, GameObject.Find("map").transform.localPosition.y);
+		Assert.Equal(7.5f, GameObject.Find("map").transform.localPosition.y);
 		Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("role").transform.position);
 		Assert.Equal(new Vector3(4, 1, 0), GameObject.Find("light").transform.position);
 		Assert.False(GameObject.Find("map").GetComponent<UIScrollView>().enabled);
@@ -83,7 +85,12 @@ public class MapTests : GameTest
 		Assert.Equal(marked, GameObject.Find("role").transform.position);
 		Assert.True(GameObject.Find("map").GetComponent<UIScrollView>().enabled);
 
+		// Entering a world-2 level stores its world; the map comes back scrolled there.
+		Host.Click("slBtn2_16");
+		Engine.Run(0.7f);
+		Assert.Equal("level_16", Application.loadedLevelName);
 		Host.Load("LevelSelectScene", map);
+		Assert.Equal(22.5f, GameObject.Find("map").transform.localPosition.y);
 		Assert.Equal(marked, GameObject.Find("role").transform.position);
 	}
 
