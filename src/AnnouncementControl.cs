@@ -33,7 +33,7 @@ public class AnnouncementControl : MonoBehaviour
 			}
 			UI2DSprite sprite = announcementImg.GetComponent<UI2DSprite>();
 			sprite.sprite2D =s;
-			www.Dispose();
 		}
+		www.Dispose();
 	}
 }

@@ -469,11 +469,12 @@ public class BulletControl : MonoBehaviour {
         }
     }
 
+    // The two children leave along the bounce, one turned to each side, at the bounce's speed.
     private void setSplit1Velocity(Vector2 reflectVelocity) {
-        m_velocity = new Vector2(3, 6);
+        m_velocity = (reflectVelocity + new Vector2(-reflectVelocity.y, reflectVelocity.x) * 0.5f).normalized * reflectVelocity.magnitude;
     }
     private void setSplit2Velocity(Vector2 reflectVelocity) {
-        m_velocity = new Vector2(6, 3);
+        m_velocity = (reflectVelocity + new Vector2(reflectVelocity.y, -reflectVelocity.x) * 0.5f).normalized * reflectVelocity.magnitude;
     }
 
     private void TrackShoot() {
@@ -497,7 +498,7 @@ public class BulletControl : MonoBehaviour {
     private void playHitMusic(string hitType) {
         switch (hitType) {
             case "Monster":
-                int index = Random.Range(0, 3);
+                int index = Random.Range(0, sndMonDie.Length);
                 audioSource.PlayOneShot(sndMonDie[index]);
                 break;
             case "Wall":

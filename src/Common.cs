@@ -538,7 +538,7 @@ public class Common : MonoBehaviour {
 	public int GetAllGetStarCount()
 	{
 		int count = 0;
-		for(int i = 0; i < defines.MAX_LEVEL; i++)
+		for(int i = 1; i <= defines.MAX_LEVEL; i++)
 		{
 			if(GetLevelState("level_"+i.ToString())!=-1)
 			{
@@ -719,11 +719,11 @@ public class Common : MonoBehaviour {
 				JsonData diccountItem = jsonDiscount[i];
 				announcementData.DiscountDic.Add((int)diccountItem["id"],(int)diccountItem["price"]);	
 			}
+		}
 		
 
-			//销毁WWW资源
-			www.Dispose();
-		}
+		//销毁WWW资源
+		www.Dispose();
 		
 
 	}

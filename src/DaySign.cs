@@ -243,6 +243,7 @@ public class DaySign : MonoBehaviour
                 }
                 return;
             }
+            return;
         }
         //否则，如果是签到按钮
         else if (this.buttonType == defines.DaySignButton.DayPrize)
@@ -289,8 +290,7 @@ public class DaySign : MonoBehaviour
                 animator.Play("Sign");
             }
         }
-        // Reached by the claim button and by the repair button when no gap exists; the latter
-        // falls through and marks today's slot too.
+        // Reached by the claim button only.
         Umeng.Analytics.Event("DaySign", "第" + day + "天");
         GameObject.Find(BackgroundString).GetComponent<UISprite>().spriteName = "item_back2";
         GameObject.Find(BackString).GetComponent<UISprite>().color = new Color(1, 1, 1, 1);

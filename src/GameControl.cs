@@ -286,13 +286,14 @@ public class GameControl : MonoBehaviour {
 
 	void MonsterDie()
 	{
-		// The end sequence starts once the count reaches zero or below. Diamond levels go straight
-		// to LevelClear. Other levels start clearing bullets at 0.5 s and turning unused shots
-		// into points at 0.4 s.
+		// The end sequence starts once the count reaches zero or below, and the poll stops then.
+		// Diamond levels go straight to LevelClear. Other levels start clearing bullets at 0.5 s
+		// and turning unused shots into points at 0.4 s.
 		monsterCount--;
 
 		if(monsterCount<=0)
 		{	
+			CancelInvoke("CheckMonsterNum");
 			if(isDiamondLevel)
 			{
 				LevelClear();
@@ -725,7 +726,7 @@ public class GameControl : MonoBehaviour {
 			effect.transform.localScale = new Vector3(1,1,1);
 		}
 		lockRemain --;
-		if(lockRemain<=0)
+		if(lockRemain<=0 && number!=0)
 		{
 			Destroy(UnlockBoard);
 			DestroyAllDiamond();

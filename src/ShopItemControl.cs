@@ -341,6 +341,9 @@ public class ShopItemControl : MonoBehaviour {
 
 	void ShowVideoAd()
 	{
+		//视频广告只在Android上有
+		if(obj == null)
+			return;
 		if(Common.instance.GetRequestVideoAd() == false)
 		{
 			Debug.Log("ShowVideoAd() isHasVideoAd false :");

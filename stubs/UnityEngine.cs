@@ -180,6 +180,7 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Timer(this, methodName, time, repeatRate));
         }
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(t => t.owner == this && t.method == methodName); }
         // Runs to the first yield at once, then one step a frame (a WWW is done when it is made).
         public void StartCoroutine(IEnumerator routine)
         {

@@ -189,6 +189,10 @@ public class PlayTests : GameTest
 		Engine.Step();
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Bullet").Length);
 		Assert.Equal(0, common.GetSplitBulletCount());
+		// The children leave along the bounce (downward), one to each side of it.
+		Vector2[] velocities = GameObject.FindGameObjectsWithTag("Bullet").Select(Velocity).OrderBy(v => v.x).ToArray();
+		Assert.True(velocities[0].x < 0 && velocities[2].x > 0);
+		Assert.All(velocities, v => Assert.True(v.y < 0));
 	}
 
 	[Fact]
