@@ -92,7 +92,8 @@ public class FlowTests : GameTest
 		Engine.Run(2.4f);
 		GameObject monster = GameObject.FindWithTag("Monster");
 		Host.Hit(Host.Fire(monster.transform.position), monster);
-		// Unused shots turn into points one at a time: at 0.4 s, then 0.8 s apart; the board comes 2.2 s after.
+		// Unused shots turn into points one at a time: at 0.4 s, then 0.8 s apart; the board comes
+		// 2.2 s after.
 		Engine.Run(0.7f);
 		Assert.Equal("1500", GameObject.Find("getScoreLabel").GetComponent<UILabel>().text);
 		Engine.Run(4.3f);
