@@ -755,7 +755,7 @@ public class Common : MonoBehaviour {
 		
 		if (result) {
 			Debug.Log ("qqqq"+ payType);
-			if ((int)payType == 0) {
+			if (payType == defines.PayType.diamond) {
 				ShopItemControl script = payItemObj.GetComponent<ShopItemControl>();
 				script.addProduct();
 			}

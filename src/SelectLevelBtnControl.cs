@@ -57,14 +57,14 @@ public class SelectLevelBtnControl :MonoBehaviour {
 		{
 			if (Common.instance.GetLevelDiamondPlayed(levelName) ==1) //钻石已经被挖光
 			{
-				GameObject infoWindow = (GameObject)NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/pub_InfoWindow"));
+				GameObject infoWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/pub_InfoWindow"));
 				UILabel infoText = infoWindow.GetComponentInChildren<UILabel>();
 				infoText.text = "钻石已被挖空。";
 				return;
 			}
 			if(levelState == 0)
 			{
-				GameObject infoWindow = (GameObject)NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/pub_InfoWindow"));
+				GameObject infoWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/pub_InfoWindow"));
 				UILabel infoText = infoWindow.GetComponentInChildren<UILabel>();
 				infoText.text = "通关本幕，可开启钻石奖励关。";
 				return;
@@ -85,7 +85,7 @@ public class SelectLevelBtnControl :MonoBehaviour {
 		}else {
 			if (Common.instance.GetIsInfiniteLife() != 1 && Common.instance.getLife() < 1) {
 				//you have no life,show buy life box
-				GameObject lifeBox = (GameObject)NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/EnsureKeyWindow"));		
+				GameObject lifeBox = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/EnsureKeyWindow"));		
 				return;
 			}
 			

@@ -92,7 +92,7 @@ public class ShopItemControl : MonoBehaviour {
 		}
 
 		if (buyType == 0 && Common.instance.GetIsInfiniteLife() == 1) {
-			GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+			GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 			UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 			infoText.text = "您已拥有无限体力，无需购买。";
 			return;
@@ -112,7 +112,7 @@ public class ShopItemControl : MonoBehaviour {
 				addProduct();
 			}else{
 				
-				GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+				GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 				UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 				infoText.text = "钻石不足";
 
@@ -125,7 +125,7 @@ public class ShopItemControl : MonoBehaviour {
 					Umeng.GA.Pay(costNum,Umeng.GA.PaySource.移动,"Life",buyNum,costNum);
 					addProduct();
 				}else if(defines.CARRY_ID == 5){
-					GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+					GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 					UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 					infoText.text = "支付失败，缺少SIM卡";
 				}else{
@@ -140,7 +140,7 @@ public class ShopItemControl : MonoBehaviour {
 					Umeng.GA.Pay(costNum,Umeng.GA.PaySource.移动,"Life",buyNum,costNum);
 					addProduct();
 				}else if(defines.CARRY_ID == 5){
-					GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+					GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 					UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 					infoText.text = "支付失败，缺少SIM卡";
 				}else{
@@ -155,13 +155,13 @@ public class ShopItemControl : MonoBehaviour {
 			if(isSignGift){
 				if (DaySign.getFirstUnSignDay() != 0)
 				{
-					GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+					GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 					UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 					infoText.text = "签满七天方可购买";
 					break;
 				} else if (Common.instance.getSignGift()==2)
 				{
-					GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+					GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 					UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 					infoText.text = "再次签满七天方可购买";
 					break;
@@ -173,7 +173,7 @@ public class ShopItemControl : MonoBehaviour {
 					Umeng.GA.Pay(costNum,Umeng.GA.PaySource.移动,"Life",buyNum,costNum);
 					addProduct();
 				}else if(defines.CARRY_ID == 5){
-					GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+					GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 					UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 					infoText.text = "支付失败，缺少SIM卡";
 				}else{
@@ -195,7 +195,7 @@ public class ShopItemControl : MonoBehaviour {
 	public void addProduct(){
 		
 		if (tipString != string.Empty) {
-			GameObject infoWindow = (GameObject)NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
+			GameObject infoWindow = NGUITools.AddChild (GameObject.Find("Panel"), (GameObject)Resources.Load ("Prefab/UI/pub_InfoWindow"));
 			UILabel infoText = infoWindow.GetComponentInChildren<UILabel> ();
 			infoText.text = tipString;
 		}
