@@ -274,7 +274,7 @@ public class ButtonControl : MonoBehaviour {
                 // allowed only when infinite life is set; otherwise a message is shown.
                 if (Common.instance.getLife() >= 1)
                 {
-                    Common.instance.setLife(Common.instance.getLife() - 1);
+                    Common.instance.setLife(Common.instance.getLife() - defines.PER_LEVEL_COST_LIFE);
                     Application.LoadLevel(Application.loadedLevelName);
                 }
                 else
@@ -434,7 +434,7 @@ public class ButtonControl : MonoBehaviour {
         {
             // Areas 2 to 5 are unlocked, and any lock object missing from the current scene is
             // skipped.
-            for (int i = 2; i <= 5; i++)
+            for (int i = 2; i <= defines.MAX_WORLD; i++)
             {
                 GameObject world = GameObject.Find("worldlock" + i.ToString());
                 if (world != null)

@@ -37,7 +37,7 @@ public class Common : MonoBehaviour {
 	void Awake () {
 		//创建的时候没有记录就将生命设置成满的
 		if (PlayerPrefs.GetInt ("firstStart", 0) == 0) {
-			setLife (5);
+			setLife (defines.MAX_LIFE);
 			setLastTime (System.DateTime.Today.ToString());
 			PlayerPrefs.SetInt ("firstStart", 1);
 		}

@@ -446,7 +446,7 @@ public class GameControl : MonoBehaviour {
 			// here.
 			if(Common.instance.GetIsInfiniteLife()!=1)
 			{
-				Common.instance.setLife(Common.instance.getLife()-1);
+				Common.instance.setLife(Common.instance.getLife()-defines.PER_LEVEL_COST_LIFE);
 			}
 		}
 		else if(getPoint<star1Score)
@@ -455,7 +455,7 @@ public class GameControl : MonoBehaviour {
             lcc.playLoseSound();
 			if(Common.instance.GetIsInfiniteLife()!=1)
 			{
-				Common.instance.setLife(Common.instance.getLife()-1);
+				Common.instance.setLife(Common.instance.getLife()-defines.PER_LEVEL_COST_LIFE);
 			}
 		}
 		else if(getPoint<star2Score)

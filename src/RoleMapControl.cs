@@ -13,14 +13,14 @@ public class RoleMapControl : MonoBehaviour {
 			currentLevel = 75;
 		}
 		//initial first;
-		int world = (currentLevel-1)/15 +1;
-		int level = currentLevel - 15 * (world-1);
+		int world = (currentLevel-1)/defines.PER_WORLD_LEVLE_COUNT +1;
+		int level = currentLevel - defines.PER_WORLD_LEVLE_COUNT * (world-1);
 		int OriginWorld;
 		int OriginLevel;
 		if(level ==1){
 			
 			OriginWorld = world - 1;
-			OriginLevel = 15;
+			OriginLevel = defines.PER_WORLD_LEVLE_COUNT;
 		}else{
 			
 			OriginWorld = world;

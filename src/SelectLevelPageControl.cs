@@ -106,7 +106,7 @@ public class SelectLevelPageControl : MonoBehaviour {
 			currentLevel = 75;
 		}
 		//initial first;
-		int world = (currentLevel-1)/15 +1;
+		int world = (currentLevel-1)/defines.PER_WORLD_LEVLE_COUNT +1;
 		
 		scoreView.transform.localPosition = new Vector2(worldOffset[world-1],0);
 		scorePanel.clipOffset = new Vector2(-worldOffset[world-1],0);
