@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Holder for announcement settings; DiscountDic maps a goods id to its purchase limit.
+/// Holder for announcement settings; DiscountDic maps a goods id to its discount price.
 /// </summary>
 public class AnnouncementModel
 {

@@ -297,9 +297,9 @@ public class Common : MonoBehaviour {
 		if (getLimitTime() == string.Empty) {
 			return false;
 		}
-		string[] kk = getLimitTime().Split('.');
+		string[] hours = getLimitTime().Split('.');
 		nowTime = System.DateTime.Now;
-		if(nowTime.Hour >= int.Parse(kk[0]) && nowTime.Hour < int.Parse(kk[1])){
+		if(nowTime.Hour >= int.Parse(hours[0]) && nowTime.Hour < int.Parse(hours[1])){
 			return false;
 		}
 		return true;
@@ -309,11 +309,11 @@ public class Common : MonoBehaviour {
 		if (value == null) {
 			return;
 		}
-		string[] kk = value.Split('.');
+		string[] hours = value.Split('.');
 		Debug.Log ("TimeLimitMaxLifeInvoke");
 		Debug.Log ("value");
 		nowTime = System.DateTime.Now;
-		if ( instance.getIsMaxLife() != 1 && nowTime.Hour >= int.Parse(kk[0]) && nowTime.Hour < int.Parse(kk[1])) {
+		if ( instance.getIsMaxLife() != 1 && nowTime.Hour >= int.Parse(hours[0]) && nowTime.Hour < int.Parse(hours[1])) {
 			Debug.Log ("TimeLimitMaxLifeInvokeSuccess");
 			instance.SetIsInfiniteLife (1);
 			
@@ -661,9 +661,9 @@ public class Common : MonoBehaviour {
 	//打开关闭音效
 	public void TurnOnMusic(bool isOn)
 	{
-		AudioListener[] listers = FindObjectsOfType(typeof(AudioListener)) as AudioListener[];
-		for (int i = 0; i < listers.Length; i++) {
-			listers [i].enabled = isOn;
+		AudioListener[] listeners = FindObjectsOfType(typeof(AudioListener)) as AudioListener[];
+		for (int i = 0; i < listeners.Length; i++) {
+			listeners [i].enabled = isOn;
 		}
 		AudioSource[] sources = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 		for (int i = 0; i < sources.Length; i++) {
@@ -716,8 +716,8 @@ public class Common : MonoBehaviour {
 			announcementData.DiscountDic = new Dictionary<int, int>();
 			JsonData jsonDiscount = json["item"];
 			for(int i = 0; i < jsonDiscount.Count; i++){
-				JsonData diccountItem = jsonDiscount[i];
-				announcementData.DiscountDic.Add((int)diccountItem["id"],(int)diccountItem["price"]);	
+				JsonData discountItem = jsonDiscount[i];
+				announcementData.DiscountDic.Add((int)discountItem["id"],(int)discountItem["price"]);	
 			}
 		}
 		

@@ -228,9 +228,9 @@ public class GameControl : MonoBehaviour {
 		Destroy(scoreObject);
 
 		//怪死亡时的特效预加载，清理场景
-		GameObject Monster = (GameObject)Instantiate(Resources.Load("Prefab/Particle/ParticleDieOrange"));
-		Monster.transform.position = new Vector3(10, 10, 0);
-		Destroy(Monster);
+		GameObject monsterDieEffect = (GameObject)Instantiate(Resources.Load("Prefab/Particle/ParticleDieOrange"));
+		monsterDieEffect.transform.position = new Vector3(10, 10, 0);
+		Destroy(monsterDieEffect);
 	}
 	
 	public void Awake()
