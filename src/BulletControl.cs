@@ -169,11 +169,6 @@ public class BulletControl : MonoBehaviour {
         }
         // While the button is held before firing, the start and target points are kept up to date.
         if(!inUse && Input.GetMouseButton(0)) {
-            Vector2 p1 = Camera.main.WorldToScreenPoint(new Vector2(
-                transform.position.x,
-                transform.position.y));
-
-            Vector2 p2 = new Vector2(Input.mousePosition.x - p1.x , Input.mousePosition.y - p1.y);
             curPos = transform.position;
             inputPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
@@ -242,7 +237,7 @@ public class BulletControl : MonoBehaviour {
             float powerForce = 1000;
             Collider2D[] colliders = Physics2D.OverlapCircleAll(collisionInfo.transform.position, radius);//计算出与"爆炸中心"一定距离内的碰撞体.
             Vector2 bombPos = collisionInfo.transform.position;
-            GameObject newObj = (GameObject)Instantiate(Resources.Load("Prefab/sugarbom"), bombPos, collisionInfo.transform.rotation); 
+            Instantiate(Resources.Load("Prefab/sugarbom"), bombPos, collisionInfo.transform.rotation); 
             
             foreach(Collider2D hit in colliders) {
                 // Skip entries whose collider is gone.

@@ -181,7 +181,7 @@ public class ButtonControl : MonoBehaviour {
                 {
                     // Attaches to "Panel", while the diamond variant attaches to "UI Root"; the
                     // shop appears under whichever parent the branch names.
-                    GameObject shopWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/ShopWindow"));
+                    NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/ShopWindow"));
 
                     Common.instance.setShopOpen(true);
                     Umeng.Analytics.Event("EnterShop","life");
@@ -261,10 +261,10 @@ public class ButtonControl : MonoBehaviour {
                 GameObject.Find("Main Camera").SendMessage("UseThrowBullet");
                 break;
             case ButtonType.Announcement:
-                GameObject announceWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/Announcement"));
+                NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/Announcement"));
                 break;
             case ButtonType.AnnouncementBuy:
-                GameObject announceShopWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/ShopWindow"));
+                NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/ShopWindow"));
                 Common.instance.setShopOpen(true);
                 Destroy(closeObj);
                 break;
@@ -326,7 +326,7 @@ public class ButtonControl : MonoBehaviour {
                 GameObject.Find("Main Camera").SendMessage("UseSplitBullet");
                 break;
             case ButtonType.DaySign:
-                GameObject signWindow = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/SignWindow"));
+                NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/SignWindow"));
                 break;
             case ButtonType.GoShop:
                 if (Common.instance.getShopOpen())

@@ -645,7 +645,7 @@ public class GameControl : MonoBehaviour {
 	}
 	void openShop()
 	{
-		GameObject shopwindow = NGUITools.AddChild(uiRoot,(GameObject) Resources.Load("Prefab/UI/ShopWindow"));
+		NGUITools.AddChild(uiRoot,(GameObject) Resources.Load("Prefab/UI/ShopWindow"));
 	}
 	void openUnlockBoard()
 	{

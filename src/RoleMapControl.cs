@@ -74,7 +74,6 @@ public class RoleMapControl : MonoBehaviour {
 			
 			Vector2 tmp = GameObject.Find("slBtn"+ world.ToString() + "_" + currentLevel.ToString()).transform.position;
 			
-			Vector2 linght_to = GameObject.Find("slBtn"+ world.ToString() + "_" + currentLevel.ToString()).transform.position;
 			//role postion from from pre level
 			this.transform.position = GameObject.Find("slBtn"+  OriginWorld.ToString() + "_" + (currentLevel-1).ToString()).transform.position;
 			//moving role

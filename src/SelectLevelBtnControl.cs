@@ -85,7 +85,7 @@ public class SelectLevelBtnControl :MonoBehaviour {
 		}else {
 			if (Common.instance.GetIsInfiniteLife() != 1 && Common.instance.getLife() < 1) {
 				//you have no life,show buy life box
-				GameObject lifeBox = NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/EnsureKeyWindow"));		
+				NGUITools.AddChild(GameObject.Find("Panel"), (GameObject)Resources.Load("Prefab/UI/EnsureKeyWindow"));		
 				return;
 			}
 			
